@@ -1,0 +1,10 @@
+namespace GooglePlayGames {
+    public class PluginVersion {
+        public const int VersionInt = 2306;
+        public const string VersionString = "0.9.02";
+        /// <summary>
+        /// The lowest Google Play services version code this plugin works with.
+        /// </summary>
+        public const long MinGmsCoreVersionCode = 4452000L;
+    }
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+/// <summary>
+/// No behavior yet.
+/// </summary>
+public class enemyRoadScript : MonoBehaviour
+{
+
+	// Use this for initialization
+	void Start ()
+	{
+	}
+
+	// Update is called once per frame
+	void Update ()
+	{
+	}
+	
+	public void changesS()
+	{
+		
+	}
+}
