@@ -52,6 +52,7 @@ achiev100 ="ACHIEVEMENT_100_ID";
 achiev1000 = "ACHIEVEMENT_1000_ID";
 achiev10000 = "ACHIEVEMENT_10000_ID";
 achiev50000 = "ACHIEVEMENT_50000_ID";
+Achecker();
     }
 
 void passedGO()
