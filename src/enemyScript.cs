@@ -192,6 +192,7 @@ public class enemyScript : MonoBehaviour
 	{
 		if(innerStats == true)
 		{	
+			status = "suspension";
 			eMoves.transform.GetComponent<Animator>().SetBool("suspension", true);
 			eMoves.transform.GetComponent<Animator>().SetTrigger("doSuspension");
 			enemyRoad.center = new Vector2(enemyRoad.center.x, 4.25f);
