@@ -43,7 +43,7 @@ static class Play
 		return Until(() =>
 		{
 			float x = Van.transform.position.x;
-			if (Engine.Objects.Any(e => e.tag == "enemy" && e.transform.position.x - x > 2.5f && e.transform.position.x - x < 6 && e.transform.position.y < 2))
+			if (Engine.Objects.Any(e => e.tag == "enemy" && e.transform.position.x - x > 2.5f && e.transform.position.x - x < 4.5f && e.transform.position.y < 2))
 				Input.Tap(new Vector2(640, 360));
 			return done();
 		}, seconds);

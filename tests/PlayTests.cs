@@ -142,4 +142,147 @@ public class PlayTests
 		Assert.True(top > 5);
 		Assert.Equal("flap", flapper.status);
 	}
+
+	[Fact]
+	public void BoxFromBelowGivesFlapWhoseTapsLiftTheVanUntilItLands()
+	{
+		Begin(2);
+		Looper.totalKM = 30;
+		NextCycle();
+		Assert.True(Drive(() => Van.status != "normal", 3));
+		Assert.Equal("flap", Van.status);
+		Assert.Equal("item", Van.audio.clip.name);
+		Engine.Frame();
+		Assert.Equal(3.9f, Van.rigidbody2D.gravityScale);
+		GameObject effect = Find("itemSystem");
+		Assert.Equal(Camera.main.transform, effect.transform.parent);
+		Assert.Equal(new[] { "Player", "8" }, new[] { effect.GetComponent<Renderer>().sortingLayerName, effect.GetComponent<Renderer>().sortingOrder.ToString() });
+		float top = 0;
+		for (int i = 0; i < 30; i++)
+		{
+			Input.Tap(new Vector2(640, 360));
+			Engine.Frame();
+			Assert.Equal(10, Van.rigidbody2D.velocity.y);
+			Until(() => { top = System.Math.Max(top, Van.transform.position.y); return false; }, 0.1f);
+		}
+		Assert.Equal(6.5f, top);
+		Assert.True(effect == null);
+		Assert.True(Until(() => Van.status == "normal", 3));
+		Assert.Equal(5.9f, Van.rigidbody2D.gravityScale);
+		Assert.False(Animator("moving").GetBool("flapping"));
+	}
+
+	[Fact]
+	public void SuspensionTogglesOnTapsAndWearsOffWithWarnings()
+	{
+		Title();
+		SpriteRenderer icon = Find("status").GetComponent<SpriteRenderer>();
+		Animator body = Animator("moving");
+		Van.status = "suspension";
+		Engine.Frame();
+		float begun = Engine.time;
+		Assert.Equal(1, icon.color.a);
+		Assert.Equal("doSuspension", body.triggers.Last());
+		Assert.True(Until(() => icon.color.a == 0, 5));
+		float blink = Engine.time - begun;
+		Assert.InRange(blink, 3, 4.1f);
+		Assert.True(Until(() => Van.audio.clip != null, 1.1f));
+		Assert.Equal("powerOff", Van.audio.clip.name);
+		Assert.Equal(blink + 1, Engine.time - begun, 1);
+		Assert.True(Until(() => Van.status == "normal", 5));
+		Assert.InRange(Engine.time - begun, 7, 8.1f);
+		Assert.False(body.GetBool("suspension"));
+		Assert.Equal(new Vector2(0.1f, -0.5f), Van.GetComponent<BoxCollider2D>().center);
+		Engine.Run(0.5f);
+		Assert.Equal(0, icon.color.a);
+
+		Van.status = "suspension";
+		Engine.Frame();
+		Game.Command("tap");
+		Assert.Equal("doMove", body.triggers.Last());
+		Game.Command("tap");
+		Assert.Equal("doSuspension", body.triggers.Last());
+	}
+
+	[Fact]
+	public void AccelBoxAndMushroomChangeTheRun()
+	{
+		Begin(2);
+		SetField(Looper, "accelCount", 17);
+		NextCycle();
+		Assert.True(Drive(() => Van.forwardSpeed == 21, 3));
+		Assert.Equal("accel", Van.audio.clip.name);
+		Engine.Frame();
+		GameObject effect = Find("accelSystem");
+		Assert.Equal(4, effect.GetComponent<Renderer>().sortingOrder);
+		Engine.Run(1);
+		Assert.True(effect);
+		Engine.Run(0.6f);
+		Assert.False(effect);
+
+		SetField(Looper, "accelCount", 19);
+		NextCycle();
+		string printed = Printed(() => Assert.True(Drive(() => Van.trip, 3)));
+		Assert.Equal("shroom", Van.audio.clip.name);
+		Assert.Contains("Reported achiev successfully", printed);
+		Assert.Contains("ACHIEVEMENT_ID_MUSHROOM", PlayGamesPlatform.Instance.reported);
+		foreach (string s in new[] { "s1", "s2", "s3", "s4", "s5" }) Assert.Contains("doItem7", Animator(s).triggers);
+		float tripped = Engine.time;
+		Assert.True(Drive(() => !Van.trip, 10.1f));
+		Assert.Equal(tripped + 10, Engine.time, 1);
+		Assert.False(Looper.GameOver);
+	}
+
+	[Fact]
+	public void SuspendStopsVanAndEnemiesAndHoldsTheTimerUntilATap()
+	{
+		Begin();
+		NextCycle();
+		Engine.Run(0.5f);
+		Rigidbody2D van = Van.rigidbody2D, enemy = Spawned("EnemyKombi").Single().GetComponent<Rigidbody2D>();
+		enemy.velocity = new Vector2(-2, 0);
+		Van.status = "suspension";
+		Engine.Frame();
+		Vector2 running = van.velocity;
+		Game.Command("suspend");
+		Engine.Frame();
+		Vector3 vanAt = van.transform.position, enemyAt = enemy.transform.position;
+		object timer = Field(Van, "timeIntern");
+		Engine.Run(10);
+		Assert.Equal(vanAt.x, van.transform.position.x, 2);
+		Assert.Equal(enemyAt.x, enemy.transform.position.x, 2);
+		Assert.Equal(timer, Field(Van, "timeIntern"));
+		Assert.Equal("suspension", Van.status);
+		Input.Tap(new Vector2(640, 360));
+		Engine.Run(0.04f);
+		Assert.Equal(running.x, van.velocity.x, 0);
+		Assert.Equal(-2, enemy.velocity.x);
+		Engine.Run(1);
+		Assert.NotEqual(timer, Field(Van, "timeIntern"));
+	}
+
+	[Fact]
+	public void AnimationFlagsPlayTheirClipOnceTheSourceIsIdle()
+	{
+		Title();
+		animationScript van = Find("moving").GetComponent<animationScript>();
+		van.jump = true;
+		Engine.Frame();
+		Assert.False(van.jump);
+		Assert.Equal("jump", van.audio.clip.name);
+		van.flap = van.suspension = true;
+		Engine.Frame();
+		Assert.True(van.flap && van.suspension);
+		Assert.True(Until(() => !van.suspension, 0.4f));
+		Assert.Equal("suspension", van.audio.clip.name);
+		Assert.True(Until(() => !van.flap, 0.5f));
+		Assert.Equal("flap", van.audio.clip.name);
+
+		animationScript enemy = Enemy(5, "normal", 1).GetComponentInChildren<animationScript>();
+		Assert.Equal("enemyBody", enemy.tag);
+		enemy.suspension = true;
+		Engine.Run(1);
+		Assert.True(enemy.suspension);
+		Assert.False(enemy.audio.isPlaying);
+	}
 }
