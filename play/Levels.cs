@@ -161,12 +161,12 @@ public static class Levels
 		var start = title.AddComponent<startScript>();
 		start.playerReferendo = van;
 		start.kombi = moving;
-		GameObject plus = Make("+");
+		GameObject plus = Make("+", 0, 0, title.transform);
 		start.creditsCollid = Box(plus, 1.2f, 1.2f, true);
 		Sound(plus, "credits");
 		plus.AddComponent<creditsScript>();
 		start.plus = Text(plus, "+");
-		start.creditsRoll = Make("credits").AddComponent<Animator>();
+		start.creditsRoll = Make("credits", 0, 0, title.transform).AddComponent<Animator>();
 		GameObject pin = Make("pin", -5.15f, 0);
 		Box(pin, 0.5f, 1.2f);
 		pin.AddComponent<pinCollidScript>().initForce = 300;
