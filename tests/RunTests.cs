@@ -100,6 +100,10 @@ public class RunTests
 	{
 		Begin();
 		Looper.totalKM = 10000;
+		PlayGamesPlatform.Instance.reported.Clear();
+		Engine.Run(2.1f);
+		Assert.False(Looper.GameOver);
+		Assert.Contains("ACHIEVEMENT_10000_ID", PlayGamesPlatform.Instance.reported);
 		string printed = Printed(() => Assert.True(Until(() => Looper.GameOver, 20)));
 		Assert.Contains("Reported score successfully", printed);
 		foreach (string id in new[] { "ACHIEVEMENT_50_ID", "ACHIEVEMENT_100_ID", "ACHIEVEMENT_1000_ID", "ACHIEVEMENT_10000_ID", "LEADERBOARD_ID" })
