@@ -110,12 +110,15 @@ namespace UnityEngine
 				body.transform.position += (Vector3)(body.velocity * dt);
 			}
 			Collider2D[] all = Colliders();
-			foreach (Collider2D c in all.Where(c => !c.isTrigger && Dynamic(c.attachedRigidbody)))
+			Rigidbody2D[] bodyOf = all.Select(c => c.attachedRigidbody).ToArray();
+			for (int i = 0; i < all.Length; i++)
 			{
-				Rigidbody2D body = c.attachedRigidbody;
-				foreach (Collider2D other in all.Where(o => !o.isTrigger && o.attachedRigidbody != body))
+				Rigidbody2D body = bodyOf[i];
+				if (all[i].isTrigger || !Dynamic(body)) continue;
+				for (int j = 0; j < all.Length; j++)
 				{
-					Bounds a = c.bounds, b = other.bounds;
+					if (all[j].isTrigger || bodyOf[j] == body) continue;
+					Bounds a = all[i].bounds, b = all[j].bounds;
 					Vector2 o = Overlap(a, b);
 					if (o.x <= 0 || o.y <= 0) continue;
 					Vector3 p = body.transform.position;
@@ -141,7 +144,7 @@ namespace UnityEngine
 				for (int j = i + 1; j < all.Length; j++)
 				{
 					Collider2D a = all[i], b = all[j];
-					Rigidbody2D ra = a.attachedRigidbody, rb = b.attachedRigidbody;
+					Rigidbody2D ra = bodyOf[i], rb = bodyOf[j];
 					bool trigger = a.isTrigger || b.isTrigger;
 					if (ra == rb || (trigger ? !ra && !rb : !Dynamic(ra) && !Dynamic(rb))) continue;
 					Vector2 o = Overlap(a.bounds, b.bounds);
