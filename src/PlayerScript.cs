@@ -114,7 +114,7 @@ public class PlayerScript : MonoBehaviour
 		}
 		//FIM DO PAUSE
 		
-		if(changeStatus == false && status != "normal")
+		if(changeStatus == false && status != "normal" && status != "gameOvered")
 		{	
 			changeStatus = true;
 			// The power-up timer restarts from zero, so the warning comes at 4 ticks and expiry at
@@ -283,7 +283,7 @@ public class PlayerScript : MonoBehaviour
 		timeIntern++;
 		
 		// At 4 ticks the icon starts blinking, and one second later the power-off sound plays.
-		if(timeIntern == 4 && status != "normal")
+		if(timeIntern == 4 && status != "normal" && changeStatus == true)
 		{	
 			Invoke("warningPower", 1f);
 			blink();

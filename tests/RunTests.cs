@@ -116,9 +116,12 @@ public class RunTests
 		Assert.True(Looper.audio.isPlaying);
 		Assert.Equal("gameOvered", Van.status);
 		Assert.NotNull(Find("deathSystem"));
+		SpriteRenderer icon = Find("status").GetComponent<SpriteRenderer>();
+		SetField(Van, "timeIntern", 3);
 		Engine.Run(0.5f);
 		Assert.Contains("gameover", Animator("blackScreen").triggers);
-		Assert.True(Until(() => Engine.level == "gameOver", 1));
+		Assert.True(Until(() => icon.color.a > 0 || Engine.level == "gameOver", 1));
+		Assert.Equal("gameOver", Engine.level);
 
 		Game.Command("tap");
 		Engine.Run(1);
