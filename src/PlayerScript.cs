@@ -92,6 +92,7 @@ public class PlayerScript : MonoBehaviour
 				velocityPaused = rigidbody2D.velocity;
 				
 				rigidbody2D.velocity = new Vector2(0,0);
+				rigidbody2D.isKinematic = true;
 				velocityIsSaved = true;
 			}
 			
@@ -109,6 +110,7 @@ public class PlayerScript : MonoBehaviour
 			if(velocityIsSaved == true)
 			{
 				rigidbody2D.velocity = velocityPaused;
+				rigidbody2D.isKinematic = false;
 				velocityIsSaved = false;
 			}
 		}

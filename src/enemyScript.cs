@@ -15,6 +15,7 @@ public class enemyScript : MonoBehaviour
 	public BoxCollider2D enemyRoad;
 	private Vector2 velocityPaused;
 	private bool velocityIsSaved;
+	private bool kinematicPaused;
 	// Use this for initialization
 	
 	public AudioClip motorSegundo;
@@ -99,6 +100,8 @@ public class enemyScript : MonoBehaviour
 				velocityPaused = rigidbody2D.velocity;
 				
 				rigidbody2D.velocity = new Vector2(0,0);
+				kinematicPaused = rigidbody2D.isKinematic;
+				rigidbody2D.isKinematic = true;
 				velocityIsSaved = true;
 			}
 			
@@ -109,6 +112,7 @@ public class enemyScript : MonoBehaviour
 			if(velocityIsSaved == true)
 			{
 				rigidbody2D.velocity = velocityPaused;
+				rigidbody2D.isKinematic = kinematicPaused;
 				velocityIsSaved = false;
 			}
 		}
@@ -170,8 +174,8 @@ public class enemyScript : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Reschedules itself every 0.18 s, or every 0.7 s above y 5, and each time sets upward speed
-	/// to 8 to 12.
+	/// Reschedules itself every 0.18 s, or every 0.7 s above y 5, and each time, unless paused, sets
+	/// upward speed to 8 to 12.
 	/// </summary>
 	void autoFlap()
 	{
@@ -182,6 +186,10 @@ public class enemyScript : MonoBehaviour
 		else
 		{
 			Invoke("autoFlap", 0.18f);
+		}
+		if(Player.transform.GetComponent<PlayerScript>().pause == true)
+		{
+			return;
 		}
 		rigidbody2D.velocity = new Vector2(rigidbody2D.velocity.x, 0f);
 		int ktdz = Random.Range(0, 5);

@@ -241,16 +241,23 @@ public class PlayTests
 		Engine.Run(0.5f);
 		Rigidbody2D van = Van.rigidbody2D, enemy = Spawned("EnemyKombi").Single().GetComponent<Rigidbody2D>();
 		enemy.velocity = new Vector2(-2, 0);
+		enemyScript flapper = Enemy(20, "normal", 2);
+		Assert.Equal("flap", flapper.status);
+		Engine.Run(0.4f);
+		Game.Command("tap");
+		Engine.Run(0.1f);
 		Van.status = "suspension";
 		Engine.Frame();
 		Vector2 running = van.velocity;
 		Game.Command("suspend");
 		Engine.Frame();
-		Vector3 vanAt = van.transform.position, enemyAt = enemy.transform.position;
+		Vector3 vanAt = van.transform.position, enemyAt = enemy.transform.position, flapperAt = flapper.transform.position;
+		Assert.True(vanAt.y > 1 && flapperAt.y > 1);
 		object timer = Field(Van, "timeIntern");
 		Engine.Run(10);
-		Assert.Equal(vanAt.x, van.transform.position.x, 2);
+		Assert.Equal(vanAt, van.transform.position);
 		Assert.Equal(enemyAt.x, enemy.transform.position.x, 2);
+		Assert.Equal(flapperAt, flapper.transform.position);
 		Assert.Equal(timer, Field(Van, "timeIntern"));
 		Assert.Equal("suspension", Van.status);
 		Input.Tap(new Vector2(640, 360));
@@ -259,6 +266,7 @@ public class PlayTests
 		Assert.Equal(-2, enemy.velocity.x);
 		Engine.Run(1);
 		Assert.NotEqual(timer, Field(Van, "timeIntern"));
+		Assert.NotEqual(flapperAt, flapper.transform.position);
 	}
 
 	[Fact]
