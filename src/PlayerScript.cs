@@ -474,12 +474,13 @@ public class PlayerScript : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Sets trip for 10 seconds; another call schedules a second cancel, so the first cancel can
-	/// end the new one early.
+	/// Sets trip for 10 seconds; another call drops the pending cancel and starts the 10 seconds
+	/// again.
 	/// </summary>
 	public void tripAdvisor()
 	{	
 		trip = true;
+		CancelInvoke("cancelTrip");
 		Invoke("cancelTrip", 10f);
 	}
 	

@@ -147,6 +147,12 @@ namespace UnityEngine
 		{
 			Engine.invokes.Add(new Engine.Call { target = this, method = methodName, due = Engine.time + time });
 		}
+
+		/// <summary>Drops this behaviour's pending calls of the named method.</summary>
+		public void CancelInvoke(string methodName)
+		{
+			Engine.invokes.RemoveAll(c => c.target == this && c.method == methodName);
+		}
 	}
 
 	/// <summary>Position, scale and rotation; a child's world position follows its parent. Rotation is kept but not applied.</summary>
