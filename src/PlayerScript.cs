@@ -38,6 +38,7 @@ public class PlayerScript : MonoBehaviour
 	
 	private Vector2 velocityPaused;
 	private bool velocityIsSaved;
+	private bool kinematicPaused;
 	private bool changeStatus;
 	private int animTrack;
 	private bool CancelTime;
@@ -92,6 +93,7 @@ public class PlayerScript : MonoBehaviour
 				velocityPaused = rigidbody2D.velocity;
 				
 				rigidbody2D.velocity = new Vector2(0,0);
+				kinematicPaused = rigidbody2D.isKinematic;
 				rigidbody2D.isKinematic = true;
 				velocityIsSaved = true;
 			}
@@ -110,7 +112,10 @@ public class PlayerScript : MonoBehaviour
 			if(velocityIsSaved == true)
 			{
 				rigidbody2D.velocity = velocityPaused;
-				rigidbody2D.isKinematic = false;
+				if(kinematicPaused == false)
+				{
+					rigidbody2D.isKinematic = false;
+				}
 				velocityIsSaved = false;
 			}
 		}

@@ -31,6 +31,7 @@ public class StartTests
 		Title();
 		Animator credits = Animator("credits");
 		GUIText plus = Find("+").GetComponent<GUIText>();
+		Game.Command("suspend");
 		Game.Command("tap +");
 		Assert.Equal("-", plus.text);
 		Assert.True(credits.GetBool("in"));
@@ -55,6 +56,13 @@ public class StartTests
 		Engine.Run(3.2f);
 		Assert.Null(GameObject.FindGameObjectWithTag("titlegui"));
 		Assert.DoesNotContain(Engine.Objects, o => o.GetComponent<startScript>() != null);
+
+		Title();
+		Game.Command("tap");
+		Game.Command("suspend");
+		Engine.Run(0.4f);
+		Game.Command("tap");
+		Assert.False(Van.rigidbody2D.isKinematic);
 	}
 
 	[Fact]
