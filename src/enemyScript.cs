@@ -192,8 +192,8 @@ public class enemyScript : MonoBehaviour
 			return;
 		}
 		rigidbody2D.velocity = new Vector2(rigidbody2D.velocity.x, 0f);
-		int ktdz = Random.Range(0, 5);
-		rigidbody2D.velocity = new Vector2(rigidbody2D.velocity.x, rigidbody2D.velocity.y + (8 + ktdz));
+		int extraLift = Random.Range(0, 5);
+		rigidbody2D.velocity = new Vector2(rigidbody2D.velocity.x, rigidbody2D.velocity.y + (8 + extraLift));
 	}
 	
 	void suspendIt( bool innerStats)
