@@ -21,7 +21,7 @@ public class PlayerScript : MonoBehaviour
 	public bool jumpButton;
 	public bool pressedButton = true;
 	/// <summary>
-	/// Seconds after which the internal counter wraps; the expiry check itself uses a literal 8.
+	/// Ticks after which a power-up ends; past it the internal counter wraps.
 	/// </summary>
 	private int timeToRecover = 8;
 	
@@ -297,7 +297,7 @@ public class PlayerScript : MonoBehaviour
 		}
 		
 		// At 8 ticks the power-up ends, but only once it was applied in Update (changeStatus).
-		if(timeIntern == 8 && status != "normal" && changeStatus == true)
+		if(timeIntern == timeToRecover && status != "normal" && changeStatus == true)
 		{
 			recover();
 		}
