@@ -493,11 +493,11 @@ public class PlayerScript : MonoBehaviour
 	/// Plays the pickup effect or sound for the key "item", "accel", "death" or "shroom"; any other
 	/// key does nothing.
 	/// </summary>
-	public void itemGet(string index, Vector3 pozs)
+	public void itemGet(string index, Vector3 position)
 	{	GameObject theitem;
 		if(index == "item" )
 		{		
-			theitem = Instantiate(itemSystem , new Vector3(pozs.x,pozs.y+ 0.5f, pozs.z), transform.rotation) as GameObject;
+			theitem = Instantiate(itemSystem , new Vector3(position.x,position.y+ 0.5f, position.z), transform.rotation) as GameObject;
 			audio.clip = itemSound; 
 			// Effects are parented to the camera so that they scroll with the view.
 			theitem.transform.parent = Camera.main.transform;
