@@ -112,6 +112,7 @@ public class PlayerScript : MonoBehaviour
 			if(velocityIsSaved == true)
 			{
 				rigidbody2D.velocity = velocityPaused;
+				// Only undoes the pause's own change: startScript may free the van during a pause on the title.
 				if(kinematicPaused == false)
 				{
 					rigidbody2D.isKinematic = false;
